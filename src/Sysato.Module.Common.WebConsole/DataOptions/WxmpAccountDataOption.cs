@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Linq;
+using Sysato.Module.Common.Domain;
+using Sysato.SelectOptions;
+using Moonlit;
+using Moonlit.DependencyInjection;
+
+namespace Sysato.Module.Common.WebConsole.DataOptions
+{
+    [TypeAlias("WxmpAccountDataOption")]
+    public class WxmpAccountDataOption:IDataOptionProvider,ITransientDependency
+    {
+        private readonly IJmCommonSearchDb _commonSearchDb;
+
+        public WxmpAccountDataOption(IJmCommonSearchDb commonSearchDb)
+        {
+            _commonSearchDb = commonSearchDb;
+        }
+        public List<DataOptionDto> GetData(string args)
+        {
+            return _commonSearchDb.GetQuery<WxmpAccount>().ToList().Select(x => new DataOptionDto(x.Id,x.Name)).ToList();
+        }
+    }
+}

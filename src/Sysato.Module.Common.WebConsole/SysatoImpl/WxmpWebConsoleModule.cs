@@ -1,0 +1,8 @@
+using Sysato.AspNetCore.WebConsole;
+
+namespace Sysato.Module.Common.WebConsole.SysatoImpl
+{
+    public class WxmpWebConsoleModule:ISysatoModule,IGraphQLModule
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Sysato.Module.Common.WebConsole
+{
+    public class WeixinMPConstants
+    {
+        public const string ModuleName = "weixinmp";
+    }
+}
