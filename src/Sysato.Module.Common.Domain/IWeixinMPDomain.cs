@@ -1,0 +1,9 @@
+using System;
+
+namespace Sysato.Module.Common.Domain
+{
+    public interface IWeixinMPDomain
+    {
+        DateTime CreatedAt { get; set; }
+    }
+}

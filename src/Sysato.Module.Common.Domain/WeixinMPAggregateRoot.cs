@@ -1,0 +1,8 @@
+namespace Sysato.Module.Common.Domain
+{
+    public abstract class WeixinMPAggregateRoot
+    {
+        public long Id { get; set; }
+        public long TenantId { get; set; }
+    }
+}
