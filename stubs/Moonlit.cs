@@ -3,7 +3,6 @@ using System;
 
 namespace Moonlit
 {
-    [AttributeUsage(AttributeTargets.Class)]
     public class TypeAliasAttribute : Attribute
     {
         public TypeAliasAttribute(string alias)
