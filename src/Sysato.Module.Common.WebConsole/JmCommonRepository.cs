@@ -31,9 +31,9 @@ namespace Sysato.Module.Common.WebConsole
             return _weixinMpQueryableFilter.Filter(query);
         }
 
-        public void Delete<T>(T wxMpMenuItem) where T : WeixinMPAggregateRoot, IEntity<long>, IWeixinMPDomain
+        public void Delete<T>(T entity) where T : WeixinMPAggregateRoot, IEntity<long>, IWeixinMPDomain
         {
-            _dbContext.Entry(wxMpMenuItem).State = EntityState.Deleted;
+            _dbContext.Entry(entity).State = EntityState.Deleted;
         }
 
         public void Add<T>(T entity) where T : WeixinMPAggregateRoot, IEntity<long>, IWeixinMPDomain
