@@ -10,15 +10,15 @@ namespace Sysato.Module.Common.WebConsole.Extensions
 {
     public static class ServiceDependencyExtensions
     {
-        public static ISysatoWebConsoleBuilder AddWeixinMPModule<TDbcontext>(this ISysatoWebConsoleBuilder builder,
+        public static ISysatoWebConsoleBuilder AddWeixinMPModule<TDbContext>(this ISysatoWebConsoleBuilder builder,
             System.Action<ISysatoWebConsoleWeixinMPBuilder> build)
-            where TDbcontext:DbContext
+            where TDbContext:DbContext
         {
             var config = new SysatoWebConsoleWeixinMpBuilder(builder);
              build.Invoke(config);
 
-             config.Services.TryAddScoped(typeof(IJmCommonSearchDb),typeof(JmCommonSearchDb<TDbcontext>));
-             config.Services.TryAddScoped(typeof(IJmCommonRepository),typeof(JmCommonRepository<TDbcontext>));
+             config.Services.TryAddScoped(typeof(IJmCommonSearchDb),typeof(JmCommonSearchDb<TDbContext>));
+             config.Services.TryAddScoped(typeof(IJmCommonRepository),typeof(JmCommonRepository<TDbContext>));
              config.Services.TryAddScoped(typeof(IWeixinMPQueryableFilter),typeof(DefaultWeixinMpQueryableFilter));
              config.Services.AddScoped<IPermissionProvider,WeixinMPPermissionProvider>();
             config.Services.AddScoped<IDynamicMenuBuilder,WeixinMPDynamicMenuBuilder>();
